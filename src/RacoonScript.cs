@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using UnityEngine.Networking;
+using UnityEngine.EventSystems;
+public class RacoonScript : PlantParent
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        plantType = "racoon";
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
