@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// Starts a scene as example/ builds it, with no key or button held, and reads what it shows.
+public static class Play
+{
+    public static void Start(string scene = "GardenScene", int seed = 1)
+    {
+        Scenes.Register();
+        UnityEngine.Random.InitState(seed);
+        Host.Mouse(Vector3.zero, false);
+        foreach (KeyCode key in Enum.GetValues<KeyCode>()) Host.Key(key, false);
+        SceneManager.LoadScene(scene);
+        Host.Step();
+        Host.Step();
+    }
+
+    public static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Player.Do(line);
+    }
+
+    public static T Find<T>(string name) where T : class => GameObject.Find(name).GetComponent<T>();
+
+    public static string Score => Find<Text>("Score").text;
+
+    public static int Points => Find<ClickManagerScript>("ClickManager").getPoints();
+
+    public static float Bar(string name) => Find<Slider>(name).value;
+
+    public static PlantSpaceScript Space(int n) => Find<PlantSpaceScript>("PlantSpace (" + n + ")");
+
+    public static bool Carries(string icon) => GameObject.Find(icon) != null;
+}
