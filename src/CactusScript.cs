@@ -3,14 +3,16 @@ using UnityEngine;
 public class CactusScript : PlantParent
 {
     // Start is called before the first frame update
-    void Start()
+    new void Start()
     {
         plantType = "cactus";
+        base.Start();
     }
 
     // Update is called once per frame
-    void Update()
+    new void Update()
     {
+        base.Update();
         
     }
 }

@@ -37,8 +37,8 @@ public class PlantParent : MonoBehaviour
 
     public Canvas HealthCanvas;
 
-    //grabs what's needed
-    void Start()
+    //grabs what's needed; each kind's Start sets plantType, then calls this one
+    protected void Start()
     {
         water.SetActive(true);
         fertilizer.SetActive(true);
@@ -60,7 +60,7 @@ public class PlantParent : MonoBehaviour
 
         JAGardener = GameObject.Find("JAGardener");
     }
-    private void Update()
+    protected void Update()
     {
         if(Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift))
         {

@@ -6,14 +6,16 @@ using UnityEngine.EventSystems;
 public class PoppyScript : PlantParent
 {
     // Start is called before the first frame update
-    void Start()
+    new void Start()
     {
         plantType = "poppy";
+        base.Start();
     }
 
     // Update is called once per frame
-    void Update()
+    new void Update()
     {
+        base.Update();
         
     }
 }
