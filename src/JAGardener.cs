@@ -182,6 +182,7 @@ public class JAGardener : MonoBehaviour {
             if (plantType.Contains("evilShed") && !plantType.Contains("church"))
             {
                 Debug.Log("In WatkToShed coroutine");
+                StartCoroutine("WalkToShed");
             }
 
             if (plantType == "plantedplant")
@@ -288,6 +289,14 @@ public class JAGardener : MonoBehaviour {
             StartCoroutine("SoilTimer");
         }
         waterOrSoil = "";
+        once = true;
+    }
+
+    private IEnumerator WalkToShed() {
+        while (transform.position != location) {
+            transform.position = Vector3.MoveTowards(transform.position, location, speed * Time.deltaTime);
+            yield return null;
+        }
         once = true;
     }
 

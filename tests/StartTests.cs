@@ -107,3 +107,17 @@ public class StartTests
             Assert.Equal(80, Play.Bar(bar));
     }
 }
+
+public class ShedTests
+{
+    [Fact]
+    public void TheGardenerWalksToTheShedAndIsThenFreeToPlant()
+    {
+        Play.Start();
+        Play.Do("click 6 -3", "wait 9");
+        Assert.Equal(new Vector3(6f, -3f), GameObject.Find("JAGardener").transform.position);
+
+        Play.Do("drag -7 3 3 -1.5", "wait 12");
+        Assert.NotNull(Play.Space(3).getPlant().GetComponent<RoseScript>());
+    }
+}
