@@ -368,7 +368,7 @@ public class JAGardener : MonoBehaviour {
     private IEnumerator StartAdversary() {
         yield return new WaitForSeconds(timer);
 
-        float num = Random.Range(0f, 75f);
+        float num = Random.Range(0f, 100f);
 
         if(num <= 25f && num >= 0f) {
             tempSea = Instantiate(Sea, new Vector3(-0.3f, 5.52f, 0f), Sea.transform.rotation);
