@@ -16,7 +16,7 @@ public class AdversaryTests
 
     private static GameObject Place(string prefab, Vector3 at)
     {
-        GameObject placed = Object.Instantiate((GameObject)Resources.Load(prefab, typeof(GameObject)), at, Quaternion.identity);
+        GameObject placed = Play.Place(prefab, at);
         Host.Step();
         return placed;
     }

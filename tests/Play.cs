@@ -22,6 +22,10 @@ public static class Play
         foreach (string line in lines) Player.Do(line);
     }
 
+    // Places a prefab as JAGardener does.
+    public static GameObject Place(string prefab, Vector3 at) =>
+        UnityEngine.Object.Instantiate((GameObject)Resources.Load(prefab, typeof(GameObject)), at, Quaternion.identity);
+
     public static T Find<T>(string name) where T : class => GameObject.Find(name).GetComponent<T>();
 
     public static string Score => Find<Text>("Score").text;

@@ -5,9 +5,6 @@ public class PowerUpTests
 {
     private static ClickManagerScript Clicks => Play.Find<ClickManagerScript>("ClickManager");
 
-    private static GameObject Place(string prefab, Vector3 at) =>
-        Object.Instantiate((GameObject)Resources.Load(prefab, typeof(GameObject)), at, Quaternion.identity);
-
     [Fact]
     public void OintmentHealsTheGardenerForAHundredPoints()
     {
@@ -30,8 +27,8 @@ public class PowerUpTests
     {
         Play.Start();
         Clicks.setPoints(100);
-        var tornado = Place("tornado", new Vector3(-8f, -4f, 0f)).GetComponent<Tornado>();
-        GameObject scorpion = Place("scorpion", new Vector3(6f, 4f, 0f));
+        var tornado = Play.Place("tornado", new Vector3(-8f, -4f, 0f)).GetComponent<Tornado>();
+        GameObject scorpion = Play.Place("scorpion", new Vector3(6f, 4f, 0f));
         Play.Do("press Iceberg");
         Assert.Equal(0, Play.Points);
         Assert.NotNull(GameObject.Find("Iceberg(Clone)"));
@@ -54,7 +51,7 @@ public class PowerUpTests
     {
         Play.Start();
         Clicks.setPoints(100);
-        GameObject tornado = Place("tornado", new Vector3(4f, -4.5f, 0f));
+        GameObject tornado = Play.Place("tornado", new Vector3(4f, -4.5f, 0f));
         Play.Do("press Vacuum", "click 5 -4");
 
         var vacuum = Play.Find<ParticleSystem>("PS_Electric_Explosion(Clone)");

@@ -24,9 +24,9 @@ namespace UnityEngine
     // An orthographic camera: the screen's height spans twice orthographicSize world units.
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f;
+        private const float orthographicSize = 5f;
+        private const int pixelWidth = 1600, pixelHeight = 900;
         public float nearClipPlane = 0.3f;
-        public int pixelWidth = 1600, pixelHeight = 900;
 
         public static Camera main => Engine.objects
             .Where(g => g.tag == "MainCamera" && g.activeInHierarchy)

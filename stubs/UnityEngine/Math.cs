@@ -147,7 +147,7 @@ namespace UnityEngine
     // Two colour keys, at 0 and at 1.
     public class Gradient
     {
-        public Color low = Color.red, high = Color.green;
+        private readonly Color low = Color.red, high = Color.green;
 
         public Color Evaluate(float time) => Color.Lerp(low, high, time);
     }
@@ -168,7 +168,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Host.DeltaTime;
-        public static float time => (float)Engine.time;
     }
 
     public static class Debug
