@@ -93,7 +93,7 @@ public static class Player
                 g.GetComponent<Image>() is Image i && i.sprite != null ? " image " + i.sprite.name : "",
                 g.GetComponent<SpriteRenderer>() is SpriteRenderer r && r.enabled ? " sprite " + r.sprite?.name : "",
                 g.GetComponent<ParticleSystem>() is ParticleSystem p ? " particles" + (p.isPlaying ? " playing" : "") : "",
-                string.Concat(g.GetComponentsInChildren<AudioSource>().Where(a => a.gameObject == g && a.isPlaying).Select(a => " playing " + a.clip.name)));
+                string.Concat(g.GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => " playing " + a.clip.name)));
             if (shown != "") screen.AppendLine(Path(g.transform) + " " + g.transform.position + ":" + shown);
         }
         return screen.ToString();

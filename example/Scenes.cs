@@ -146,12 +146,13 @@ public static class Scenes
         Make("Text", b.transform).AddComponent<Text>().text = label;
     }
 
-    private static void AddCamera()
+    private static GameObject AddCamera()
     {
         GameObject camera = Make("Main Camera");
         camera.transform.position = new Vector3(0f, 0f, -10f);
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
+        return camera;
     }
 
     private static void BuildLevelSelection()
@@ -181,8 +182,7 @@ public static class Scenes
 
     private static void BuildGarden()
     {
-        AddCamera();
-        GameObject camera = GameObject.Find("Main Camera");
+        GameObject camera = AddCamera();
         camera.AddComponent<AudioSource>();
         camera.AddComponent<CameraSoundScript>().audioClips = Clips(VerseClips);
         camera.AddComponent<camerScript>();

@@ -21,12 +21,6 @@ public class AdversaryTests
         return placed;
     }
 
-    private static PlantParent PlantRose()
-    {
-        Play.Do("drag -7 3 -3 -1.5", "wait 10", "click 0 0");
-        return Play.Space(0).getPlant().GetComponent<PlantParent>();
-    }
-
     private static string EvilIcon => Play.Find<Image>("EvilIcon").sprite.name;
 
     [Fact]
@@ -69,7 +63,7 @@ public class AdversaryTests
     public void TheBandEdgesPickTheAdversariesBehaviour()
     {
         Play.Start();
-        PlantParent rose = PlantRose();
+        PlantParent rose = Play.PlantRose();
         Transform sea = Place("FloodPS", new Vector3(-0.3f, 5.52f, 0f)).transform.GetChild(0);
         var tornado = Place("tornado", new Vector3(8f, 0f, 0f)).GetComponent<Tornado>();
         var scorpion = Place("scorpion", new Vector3(8f, -4f, 0f)).GetComponent<Scorpion>();
@@ -90,7 +84,7 @@ public class AdversaryTests
     public void ATornadoEvadesTheGardenerAndAtHighEvilDestroysTheNearestPlant()
     {
         Play.Start();
-        PlantParent rose = PlantRose();
+        PlantParent rose = Play.PlantRose();
         Evil(10);
         Vector3 gardener = GameObject.Find("JAGardener").transform.position;
         var tornado = Place("tornado", gardener + new Vector3(1f, 0f, 0f)).GetComponent<Tornado>();
@@ -124,7 +118,7 @@ public class AdversaryTests
     public void ADroughtComesDownThenShowsCloudsAndDamagesByBand()
     {
         Play.Start();
-        PlantParent rose = PlantRose();
+        PlantParent rose = Play.PlantRose();
         Evil(10);
         var drought = Place("draught", Vector3.zero).GetComponent<Draught>();
         Assert.True(drought.transform.position.y > 10);
@@ -144,7 +138,7 @@ public class AdversaryTests
     public void AFloodSetsThePlantsDamageAndRainByTheEvilBand()
     {
         Play.Start();
-        PlantParent rose = PlantRose();
+        PlantParent rose = Play.PlantRose();
         Evil(80);
         var flood = Place("FloodPS", new Vector3(-0.3f, 5.52f, 0f));
         Play.Do("wait 1.5");

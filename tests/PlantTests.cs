@@ -6,8 +6,7 @@ public class PlantTests
     private static PlantParent PlantRose(int seed)
     {
         Play.Start(seed: seed);
-        Play.Do("drag -7 3 -3 -1.5", "wait 10");
-        return Play.Space(0).getPlant().GetComponent<PlantParent>();
+        return Play.PlantRose();
     }
 
     [Fact]
@@ -51,7 +50,7 @@ public class PlantTests
     public void HoldingShiftShowsThePlantsHealthBars()
     {
         PlantRose(1);
-        Play.Do("click 0 0", "keydown LeftShift");
+        Play.Do("keydown LeftShift");
         Assert.NotNull(GameObject.Find("HealthCanvas"));
         Play.Do("keyup LeftShift");
         Assert.Null(GameObject.Find("HealthCanvas"));

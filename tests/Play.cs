@@ -26,6 +26,13 @@ public static class Play
     public static GameObject Place(string prefab, Vector3 at) =>
         UnityEngine.Object.Instantiate((GameObject)Resources.Load(prefab, typeof(GameObject)), at, Quaternion.identity);
 
+    // Buys a rose for space 0, waits until it is planted, and moves the mouse off the space.
+    public static PlantParent PlantRose()
+    {
+        Do("drag -7 3 -3 -1.5", "wait 10", "click 0 0");
+        return Space(0).getPlant().GetComponent<PlantParent>();
+    }
+
     public static T Find<T>(string name) where T : class => GameObject.Find(name).GetComponent<T>();
 
     public static string Score => Find<Text>("Score").text;

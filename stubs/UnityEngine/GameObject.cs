@@ -51,6 +51,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
+
         public T GetComponentInChildren<T>() where T : class => GetComponentsInChildren<T>().FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>() where T : class
@@ -63,7 +65,7 @@ namespace UnityEngine
         private static void Collect<T>(GameObject g, List<T> found) where T : class
         {
             if (!g.activeInHierarchy && !g.isAsset) return;
-            found.AddRange(g.components.OfType<T>());
+            found.AddRange(g.GetComponents<T>());
             foreach (Transform child in g.transform) Collect(child.gameObject, found);
         }
 
