@@ -81,7 +81,7 @@ public static class Player
 
     private static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 
-    // One line per active object that shows something.
+    // One line per active object that shows something; the main camera's line, with its rotation, always.
     public static string Screen()
     {
         var screen = new System.Text.StringBuilder();
@@ -93,6 +93,7 @@ public static class Player
                 g.GetComponent<Image>() is Image i && i.sprite != null ? " image " + i.sprite.name : "",
                 g.GetComponent<SpriteRenderer>() is SpriteRenderer r && r.enabled ? " sprite " + r.sprite?.name : "",
                 g.GetComponent<ParticleSystem>() is ParticleSystem p ? " particles" + (p.isPlaying ? " playing" : "") : "",
+                g == UnityEngine.Camera.main?.gameObject ? " rotation " + g.transform.eulerAngles : "",
                 string.Concat(g.GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => " playing " + a.clip.name)));
             if (shown != "") screen.AppendLine(Path(g.transform) + " " + g.transform.position + ":" + shown);
         }
