@@ -12,7 +12,7 @@ public static class Scenes
 
     // Every clip name that PanelOpener passes to setBibleVerse.
     private const string VerseClips = "Hebrews_11_1|hebrews 11 2|psalms 79 8|psalms 80 3|psalms 80 14|psalms 82 3|psalms 82 4|"
-        + "psalms 82 8|psalms 84 4|psalms 85 7|psalms 85 8|psalms 86 1|psalms 86 2|psalms 86 4|psalms 86 6|psalms 86 7|"
+        + "psalms 82 8|psalms 85 4|psalms 85 7|psalms 85 8|psalms 86 1|psalms 86 2|psalms 86 4|psalms 86 6|psalms 86 7|"
         + "psalms 86 11|psalms 86 12|psalms 86 16|psalms 86 17|psalms 89 50|psalms 89 52|hebrews 11 3|hebrews 11 4|"
         + "hebrews 11 5|hebrews 11 6|hebrews 11 7|hebrews 11 8|hebrews 11 9|hebrews 11 10|hebrews 11 11|hebrews 11 12|"
         + "hebrews 11 13|hebrews 11 14|hebrews 11 15|hebrews 11 16|hebrews 11 17|hebrews 11 18|hebrews 11 19|"

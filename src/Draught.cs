@@ -211,6 +211,7 @@ public class Draught : MonoBehaviour
     {
         yield return new WaitForSeconds(20f);
         pause = false;
+        oncePause = true;
     }
 
     public void SetPause(bool val)

@@ -183,6 +183,7 @@ public class Flood : MonoBehaviour
     {
         yield return new WaitForSeconds(10f);
         pause = false;
+        oncePause = true;
         animator.enabled = true;
     }
 

@@ -195,6 +195,11 @@ public class JAGardener : MonoBehaviour {
                 StartCoroutine("WalkToLocation");
             }
 
+            if (plantType == "" || plantType.Contains("PlantSpace"))
+            {
+                once = true;
+            }
+
             if (location.x > transform.position.x)
             {
                 mySpriteRenderer.flipX = true;
@@ -260,7 +265,7 @@ public class JAGardener : MonoBehaviour {
         {
             Destroy(seedPicture);
         }
-        Destroy(PartSys);
+        Destroy(PartSys.gameObject);
         GameObject pt = (GameObject)Resources.Load(plantType, typeof(GameObject));
         temp = Instantiate(pt, transform.position, Quaternion.identity);
         temp.GetComponent<PlantParent>().setPlantSquare(square);

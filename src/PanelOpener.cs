@@ -196,7 +196,7 @@ public class PanelOpener : MonoBehaviour
         }
         else if (name == "Psalms 85 4")
         {
-            setBibleVerse("psalms 84 4", "water", t);
+            setBibleVerse("psalms 85 4", "water", t);
         }
         else if (name == "Psalms 85 7")
         {

@@ -109,7 +109,7 @@ public class Scorpion : MonoBehaviour
     {
         if (Vector3.Distance(JAG.transform.position, transform.position) < 5.0 && onceAttack)
         {
-            flipSprite();
+            mySpriteRenderer.flipX = JAG.transform.position.x > transform.position.x;
             onceFlipA = false;
             transform.position = Vector3.MoveTowards(transform.position, JAG.transform.position, speed * Time.deltaTime);
         }
@@ -277,11 +277,13 @@ public class Scorpion : MonoBehaviour
     {
         yield return new WaitForSeconds(10f);
         pause = false;
+        oncePause = true;
     }
 
     private void OnDestroy()
     {
         csFX.StopFX("scorpion", "adversaryFX");
+        image.sprite = regularText;
     }
 
     public void SetPause(bool val)

@@ -170,8 +170,9 @@ public class Tornado : MonoBehaviour
     {
         if (onceA)
         {
-            // The target is chosen once and kept until ResetAttack re-arms onceA; a null result
-            // leaves onceA true, so the search repeats next frame while the tornado wanders.
+            // The target is chosen once and kept until ResetAttack re-arms onceA, or until the
+            // tornado reaches a space whose plant has gone; a null result leaves onceA true, so
+            // the search repeats next frame while the tornado wanders.
             attackTempChild = findNearestPlant();
             if (attackTempChild != null)
             {
@@ -196,6 +197,11 @@ public class Tornado : MonoBehaviour
                 attackTempChild.gameObject.GetComponent<PlantSpaceScript>().setOccupied(false);
                 onceAttack = false;
                 StartCoroutine("ResetAttack");
+            }
+            else if (transform.position == attackTempChild.position)
+            {
+                // The plant went before the tornado came, so the next call searches again.
+                onceA = true;
             }
         }
         else
@@ -368,11 +374,13 @@ public class Tornado : MonoBehaviour
       Destroy(this.gameObject);
   }
   /// <summary>
-  /// Also stops the sound when the tornado is destroyed by something other than DestroySelf.
+  /// Also stops the sound and gives the evil bar its regular sprite back when the tornado is
+  /// destroyed by something other than DestroySelf.
   /// </summary>
   void OnDestroy()
   {
       csFX.StopFX("Tornado", "adversaryFX");
+      image.sprite = regularText;
   }
 
     //a paused tornado resumes moving after 20 seconds
@@ -380,6 +388,7 @@ public class Tornado : MonoBehaviour
   {
     yield return new WaitForSeconds(20);
     pause = false;
+    oncePause = true;
   }
   /// <summary>
   /// Setting true stops all movement in Update; the next paused frame starts UnPauseTornado when

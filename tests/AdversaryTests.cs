@@ -101,6 +101,22 @@ public class AdversaryTests
     }
 
     [Fact]
+    public void ATornadoWhosePlantDiesBeforeItComesLooksAgain()
+    {
+        Play.Start();
+        PlantParent rose = Play.PlantRose();
+        Evil(80);
+        Vector3 space = Play.Space(0).transform.position;
+        var tornado = Place("tornado", space + new Vector3(1.5f, 0f, 0f)).GetComponent<Tornado>();
+        Assert.False(tornado.onceA);
+        rose.setHealth(1);
+        Play.Do("wait 8");
+        Assert.True(rose == null);
+        Assert.True(tornado.onceA);
+        Assert.NotEqual(space, tornado.transform.position);
+    }
+
+    [Fact]
     public void AScorpionAtHighEvilStingsAGardenerWithinFiveUnits()
     {
         Play.Start();

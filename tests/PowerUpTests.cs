@@ -47,6 +47,23 @@ public class PowerUpTests
     }
 
     [Fact]
+    public void ASecondIcebergFreezesAFloodAgainAfterItThawed()
+    {
+        Play.Start();
+        Clicks.setPoints(200);
+        var sea = Play.Place("FloodPS", new Vector3(-0.3f, 5.52f, 0f)).transform.GetChild(0).GetComponent<Animator>();
+        Play.Do("press Iceberg", "click 6 2", "wait 1");
+        Assert.False(sea.enabled);
+        Play.Do("wait 11");
+        Assert.True(sea.enabled);
+
+        Play.Do("press Iceberg", "click 6 2", "wait 1");
+        Assert.False(sea.enabled);
+        Play.Do("wait 11");
+        Assert.True(sea.enabled);
+    }
+
+    [Fact]
     public void TheVacuumRemovesATornadoNearWhereTheMouseIsReleased()
     {
         Play.Start();
@@ -61,6 +78,7 @@ public class PowerUpTests
         Assert.True(tornado != null);
         Play.Do("wait 1");
         Assert.True(tornado == null);
+        Assert.Equal("healthBar", Play.Find<UnityEngine.UI.Image>("EvilIcon").sprite.name);
     }
 
     [Fact]
