@@ -21,8 +21,6 @@ public class AdversaryTests
         return placed;
     }
 
-    private static string EvilIcon => Play.Find<Image>("EvilIcon").sprite.name;
-
     [Fact]
     public void TheEvilMeterRatesTheBarsAndTheOccupiedSpaces()
     {
@@ -47,13 +45,13 @@ public class AdversaryTests
 
         Play.Do("wait 2");
         Assert.NotNull(GameObject.Find("draught(Clone)"));
-        Assert.Equal("AdversaryDroughtEM", EvilIcon);
+        Assert.Equal("AdversaryDroughtEM", Play.EvilIcon);
         Assert.Equal("Drought", Play.Find<ContainerSoundFX>("Container").adversaryFX.clip.name);
         Assert.Equal(80, Play.Bar("Kindness"));
 
         Play.Do("wait 30");
         Assert.DoesNotContain(Adversaries, a => GameObject.Find(a) != null);
-        Assert.Equal("healthBar", EvilIcon);
+        Assert.Equal("healthBar", Play.EvilIcon);
         Play.Do("wait 60");
         Assert.Contains(Adversaries, a => GameObject.Find(a) != null);
         Assert.Equal(60, Play.Bar("Kindness"));
@@ -77,7 +75,7 @@ public class AdversaryTests
             Assert.Equal(mode, tornado.change);
             Assert.Equal(mode, scorpion.change);
         }
-        Assert.Equal("AdversaryScorpionEM", EvilIcon);
+        Assert.Equal("AdversaryScorpionEM", Play.EvilIcon);
     }
 
     [Fact]
@@ -88,7 +86,7 @@ public class AdversaryTests
         Evil(10);
         Vector3 gardener = GameObject.Find("JAGardener").transform.position;
         var tornado = Place("tornado", gardener + new Vector3(1f, 0f, 0f)).GetComponent<Tornado>();
-        Assert.Equal("AdversaryTornadoEM", EvilIcon);
+        Assert.Equal("AdversaryTornadoEM", Play.EvilIcon);
         Assert.True(Vector3.Distance(gardener, tornado.location) > 5);
 
         Evil(80);
@@ -158,7 +156,7 @@ public class AdversaryTests
         Evil(80);
         var flood = Place("FloodPS", new Vector3(-0.3f, 5.52f, 0f));
         Play.Do("wait 1.5");
-        Assert.Equal("AdversaryFloodEM", EvilIcon);
+        Assert.Equal("AdversaryFloodEM", Play.EvilIcon);
         Assert.Equal(10, rose.damage);
         Assert.Equal(50, flood.GetComponent<ParticleSystem>().emission.rateOverTime);
     }

@@ -41,6 +41,8 @@ public static class Play
 
     public static float Bar(string name) => Find<Slider>(name).value;
 
+    public static string EvilIcon => Find<Image>("EvilIcon").sprite.name;
+
     public static PlantSpaceScript Space(int n) => Find<PlantSpaceScript>("PlantSpace (" + n + ")");
 
     public static bool Carries(string icon) => GameObject.Find(icon) != null;

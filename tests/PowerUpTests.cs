@@ -78,7 +78,7 @@ public class PowerUpTests
         Assert.True(tornado != null);
         Play.Do("wait 1");
         Assert.True(tornado == null);
-        Assert.Equal("healthBar", Play.Find<UnityEngine.UI.Image>("EvilIcon").sprite.name);
+        Assert.Equal("healthBar", Play.EvilIcon);
     }
 
     [Fact]
