@@ -21,7 +21,7 @@ public class Draught : MonoBehaviour
     public Slider slider;
     private GameObject cloud1;
     private GameObject cloud2;
-    private GameObject row1;
+    private GameObject rows;
     public Vector3 startLocation;
     private string state;
     private string first;
@@ -59,7 +59,7 @@ public class Draught : MonoBehaviour
         once = true;
         state = "medium";
         first = "start";
-        row1 = GameObject.Find("Rows");
+        rows = GameObject.Find("Rows");
         onceCoroutine = true;
     }
 
@@ -221,7 +221,7 @@ public class Draught : MonoBehaviour
 
     public void setDroughtDamage(int val)
     {
-        foreach (Transform child in row1.transform)
+        foreach (Transform child in rows.transform)
         {
             var tempBool = child.gameObject.GetComponent<PlantSpaceScript>().getOccupied();
             var temp = child.gameObject.GetComponent<PlantSpaceScript>().getPlant();

@@ -9,7 +9,7 @@ public class Flood : MonoBehaviour
     public Vector3 endPosition;
 
     //stuff for damge
-    private GameObject row1;
+    private GameObject rows;
     private GameObject tempScript;
 
     
@@ -28,7 +28,7 @@ public class Flood : MonoBehaviour
     private ParticleSystem.EmissionModule rate;
     private GameObject EMHealthBarSprite;
     private Image image;
-    private Sprite FLoodText;
+    private Sprite FloodText;
     private Sprite regularText;
     private ContainerSoundFX csFX;
     private bool pause;
@@ -40,17 +40,17 @@ public class Flood : MonoBehaviour
     {
         pause = false;
         oncePause = true;
-        row1 = GameObject.Find("Rows");
+        rows = GameObject.Find("Rows");
         container = GameObject.Find("Container");
         csFX = container.GetComponent<ContainerSoundFX>();
         csFX.PlayFX("Sea", true, "adversaryFX");
         EvilHBMeter = GameObject.Find("Canvas").transform.GetChild(0).GetChild(4).gameObject;
         EMHealthBarSprite = EvilHBMeter.transform.GetChild(1).gameObject;
-        FLoodText = Resources.Load<Sprite>("AdversaryFloodEM");
+        FloodText = Resources.Load<Sprite>("AdversaryFloodEM");
         regularText = Resources.Load<Sprite>("healthBar");
-        Debug.Log(FLoodText);
+        Debug.Log(FloodText);
         image = EMHealthBarSprite.GetComponent<Image>();
-        image.sprite = FLoodText;
+        image.sprite = FloodText;
 
         slider = EvilHBMeter.GetComponent<HealthBarScript>().GetSlider();
         once = true;
@@ -194,7 +194,7 @@ public class Flood : MonoBehaviour
 
     public void setPlantDamage(int val)
     {
-        foreach (Transform child in row1.transform)
+        foreach (Transform child in rows.transform)
         {
             var tempBool = child.gameObject.GetComponent<PlantSpaceScript>().getOccupied();
             var temp = child.gameObject.GetComponent<PlantSpaceScript>().getPlant();

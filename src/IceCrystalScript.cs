@@ -18,7 +18,7 @@ public class IceCrystalScript : MonoBehaviour
     private float topOfScreen;
     private Vector3 mousePos, permanentMousePos, tempPermanentMousePos;
     private Vector2 mousePos2D,
-        permanenetMousePos2D;
+        permanentMousePos2D;
     private bool startPos,
         falling,
         once,
@@ -171,8 +171,8 @@ public class IceCrystalScript : MonoBehaviour
             Vector3 spawnPosIce2 = new Vector3(permanentMousePos.x, topOfScreen, 0f);
             ice2 = Instantiate(icePrototype, spawnPosIce2, Quaternion.identity);
             //rotating 30 degs
-            Vector3 tempRotaion = new Vector3(ice2.transform.rotation.x, ice2.transform.rotation.y, ice2.transform.rotation.z - 30);
-            ice2.transform.eulerAngles = tempRotaion;
+            Vector3 tempRotation = new Vector3(ice2.transform.rotation.x, ice2.transform.rotation.y, ice2.transform.rotation.z - 30);
+            ice2.transform.eulerAngles = tempRotation;
             //left sprite
             tempPermanentMousePos = new Vector3(permanentMousePos.x + 1, permanentMousePos.y, permanentMousePos.z);
         }
@@ -180,8 +180,8 @@ public class IceCrystalScript : MonoBehaviour
         {
             Vector3 spawnPosIce3 = new Vector3(permanentMousePos.x, topOfScreen, 0f);
             ice3 = Instantiate(icePrototype, spawnPosIce3, Quaternion.identity);
-            Vector3 tempRotaion = new Vector3(ice3.transform.rotation.x, ice3.transform.rotation.y, ice3.transform.rotation.z + 30);
-            ice3.transform.eulerAngles = tempRotaion;
+            Vector3 tempRotation = new Vector3(ice3.transform.rotation.x, ice3.transform.rotation.y, ice3.transform.rotation.z + 30);
+            ice3.transform.eulerAngles = tempRotation;
             tempPermanentMousePos = new Vector3(permanentMousePos.x - 1, permanentMousePos.y, permanentMousePos.z);
         }
         

@@ -373,26 +373,26 @@ public class JAGardener : MonoBehaviour {
     private IEnumerator StartAdversary() {
         yield return new WaitForSeconds(timer);
 
-        float num = Random.Range(0f, 100f);
+        float roll = Random.Range(0f, 100f);
 
-        if(num <= 25f && num >= 0f) {
+        if(roll <= 25f && roll >= 0f) {
             tempSea = Instantiate(Sea, new Vector3(-0.3f, 5.52f, 0f), Sea.transform.rotation);
             TakeDamage(20);
         }
 
-        else if (num <= 50f && num > 25f)
+        else if (roll <= 50f && roll > 25f)
         {
             tempTornado = Instantiate(Tornado, new Vector3(0f, 0f, 0f), Quaternion.identity);
             TakeDamage(20);
         }
 
-        else if (num <= 75f && num > 50f)
+        else if (roll <= 75f && roll > 50f)
         {
             tempScorpion = Instantiate(scorpion, new Vector3(0f, -2f, 0f), Quaternion.identity);
             TakeDamage(20);
         }
 
-        else if (num <= 100f && num > 75f)
+        else if (roll <= 100f && roll > 75f)
         {
             tempDrought = Instantiate(Drought, transform.position, Quaternion.identity);
             TakeDamage(20);

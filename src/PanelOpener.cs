@@ -160,194 +160,194 @@ public class PanelOpener : MonoBehaviour
     public void OnButtonClickVerseSelect(string name)
     {
         number = (int)Random.Range(1f, 30f);
-        int t = cms.getPoints();
-        t = t + number;
+        int points = cms.getPoints();
+        points = points + number;
         if (name == "Hebrews 11 1")
         {
-            setBibleVerse("Hebrews_11_1", "fertilizer", t);
+            setBibleVerse("Hebrews_11_1", "fertilizer", points);
         }
         else if (name == "Hebrews 11 2")
         {
-            setBibleVerse("hebrews 11 2", "water", t);
+            setBibleVerse("hebrews 11 2", "water", points);
         }
         else if (name == "Psalms 79 8")
         {
-            setBibleVerse("psalms 79 8", "water", t);
+            setBibleVerse("psalms 79 8", "water", points);
         }
         else if (name == "psalms 80 3")
         {
-            setBibleVerse("psalms 80 3", "fertilizer", t);
+            setBibleVerse("psalms 80 3", "fertilizer", points);
         }
         else if (name == "Psalms 80 14")
         {
-            setBibleVerse("psalms 80 14", "fertilizer", t);
+            setBibleVerse("psalms 80 14", "fertilizer", points);
         }
         else if (name == "Psalms 82 3")
         {
-            setBibleVerse("psalms 82 3", "water", t);
+            setBibleVerse("psalms 82 3", "water", points);
         }
         else if (name == "Psalms 82 4")
         {
-            setBibleVerse("psalms 82 4", "water", t);
+            setBibleVerse("psalms 82 4", "water", points);
         }
         else if (name == "Psalms 82 8")
         {
-            setBibleVerse("psalms 82 8", "fertilizer", t);
+            setBibleVerse("psalms 82 8", "fertilizer", points);
         }
         else if (name == "Psalms 85 4")
         {
-            setBibleVerse("psalms 85 4", "water", t);
+            setBibleVerse("psalms 85 4", "water", points);
         }
         else if (name == "Psalms 85 7")
         {
-            setBibleVerse("psalms 85 7", "fertilizer", t);
+            setBibleVerse("psalms 85 7", "fertilizer", points);
         }
         else if (name == "Psalms 85 8")
         {
-            setBibleVerse("psalms 85 8", "water", t);
+            setBibleVerse("psalms 85 8", "water", points);
         }
         else if (name == "Psalms 86 1")
         {
-            setBibleVerse("psalms 86 1", "water", t);
+            setBibleVerse("psalms 86 1", "water", points);
         }
         else if (name == "Psalms 86 2")
         {
-            setBibleVerse("psalms 86 2", "fertilizer", t);
+            setBibleVerse("psalms 86 2", "fertilizer", points);
         }
         else if (name == "Psalms 86 4")
         {
-            setBibleVerse("psalms 86 4", "fertilizer", t);
+            setBibleVerse("psalms 86 4", "fertilizer", points);
         }
         else if (name == "Psalms 86 6")
         {
-            setBibleVerse("psalms 86 6", "water", t);
+            setBibleVerse("psalms 86 6", "water", points);
         }
         else if (name == "Psalms 86 7")
         {
-            setBibleVerse("psalms 86 7", "fertilizer", t);
+            setBibleVerse("psalms 86 7", "fertilizer", points);
         }
         else if (name == "Psalms 86 11")
         {
-            setBibleVerse("psalms 86 11", "water", t);
+            setBibleVerse("psalms 86 11", "water", points);
         }
         else if (name == "Psalms 86 12")
         {
-            setBibleVerse("psalms 86 12", "fertilizer", t);
+            setBibleVerse("psalms 86 12", "fertilizer", points);
         }
         else if (name == "Psalms 86 16")
         {
-            setBibleVerse("psalms 86 16", "water", t);
+            setBibleVerse("psalms 86 16", "water", points);
         }
         else if (name == "Psalms 86 17")
         {
-            setBibleVerse("psalms 86 17", "water", t);
+            setBibleVerse("psalms 86 17", "water", points);
         }
         else if (name == "Psalms 89 50")
         {
-            setBibleVerse("psalms 89 50", "fertilizer", t);
+            setBibleVerse("psalms 89 50", "fertilizer", points);
         }
         else if (name == "Psalms 89 52")
         {
-            setBibleVerse("psalms 89 52", "fertilizer", t);
+            setBibleVerse("psalms 89 52", "fertilizer", points);
         }
         else if (name == "Hebrews 11 3") {
-            setBibleVerse("hebrews 11 3", "water", t);
+            setBibleVerse("hebrews 11 3", "water", points);
         }
         else if (name == "Hebrews 11 4") {
-            setBibleVerse("hebrews 11 4", "fertilizer", t);
+            setBibleVerse("hebrews 11 4", "fertilizer", points);
         }
         else if (name == "Hebrews 11 5") {
-            setBibleVerse("hebrews 11 5", "water", t);
+            setBibleVerse("hebrews 11 5", "water", points);
         }
         else if (name == "Hebrews 11 6") {
-            setBibleVerse("hebrews 11 6", "fertilizer", t);
+            setBibleVerse("hebrews 11 6", "fertilizer", points);
         }
         else if (name == "Hebrews 11 7") {
-            setBibleVerse("hebrews 11 7", "water", t);
+            setBibleVerse("hebrews 11 7", "water", points);
         }
         else if (name == "Hebrews 11 8") {
-            setBibleVerse("hebrews 11 8", "fertilizer", t);
+            setBibleVerse("hebrews 11 8", "fertilizer", points);
         }
         else if (name == "Hebrews 11 9") {
-            setBibleVerse("hebrews 11 9", "water", t);
+            setBibleVerse("hebrews 11 9", "water", points);
         }
         else if (name == "Hebrews 11 10") {
-            setBibleVerse("hebrews 11 10", "fertilizer", t);
+            setBibleVerse("hebrews 11 10", "fertilizer", points);
         }
         else if (name == "Hebrews 11 11") {
-            setBibleVerse("hebrews 11 11", "water", t);
+            setBibleVerse("hebrews 11 11", "water", points);
         }
         else if (name == "Hebrews 11 12") {
-            setBibleVerse("hebrews 11 12", "fertilizer", t);
+            setBibleVerse("hebrews 11 12", "fertilizer", points);
         }
         else if (name == "Hebrews 11 13") {
-            setBibleVerse("hebrews 11 13", "water", t);
+            setBibleVerse("hebrews 11 13", "water", points);
         }
         else if (name == "Hebrews 11 14") {
-            setBibleVerse("hebrews 11 14", "fertilizer", t);
+            setBibleVerse("hebrews 11 14", "fertilizer", points);
         }
         else if (name == "Hebrews 11 15") {
-            setBibleVerse("hebrews 11 15", "water", t);
+            setBibleVerse("hebrews 11 15", "water", points);
         }
         else if (name == "Hebrews 11 16") {
-            setBibleVerse("hebrews 11 16", "fertilizer", t);
+            setBibleVerse("hebrews 11 16", "fertilizer", points);
         }
         else if (name == "Hebrews 11 17") {
-            setBibleVerse("hebrews 11 17", "water", t);
+            setBibleVerse("hebrews 11 17", "water", points);
         }
         else if (name == "Hebrews 11 18") {
-            setBibleVerse("hebrews 11 18", "fertilizer", t);
+            setBibleVerse("hebrews 11 18", "fertilizer", points);
         }
         else if (name == "Hebrews 11 19") {
-            setBibleVerse("hebrews 11 19", "water", t);
+            setBibleVerse("hebrews 11 19", "water", points);
         }
         else if (name == "Hebrews 11 20") {
-            setBibleVerse("hebrews 11 20", "fertilizer", t);
+            setBibleVerse("hebrews 11 20", "fertilizer", points);
         }
         else if (name == "Hebrews 11 21") {
-            setBibleVerse("hebrews 11 21", "water", t);
+            setBibleVerse("hebrews 11 21", "water", points);
         }
         else if (name == "Hebrews 11 22") {
-            setBibleVerse("hebrews 11 22", "fertilizer", t);
+            setBibleVerse("hebrews 11 22", "fertilizer", points);
         }
         else if (name == "Psalms 88") {
-            setBibleVerse("psalms 88", "water", t);
+            setBibleVerse("psalms 88", "water", points);
         }
         else if (name == "Psalms 90 12") {
-            setBibleVerse("psalms 90 12", "fertilizer", t);
+            setBibleVerse("psalms 90 12", "fertilizer", points);
         }
         else if (name == "Psalms 90 15") {
-            setBibleVerse("psalms 90 15", "water", t);
+            setBibleVerse("psalms 90 15", "water", points);
         }
         else if (name == "Psalms 90 16") {
-            setBibleVerse("psalms 90 16", "fertilizer", t);
+            setBibleVerse("psalms 90 16", "fertilizer", points);
         }
         else if (name == "Psalms 90 17") {
-            setBibleVerse("psalms 90 17", "water", t);
+            setBibleVerse("psalms 90 17", "water", points);
         }
         else if (name == "Psalms 102 1") {
-            setBibleVerse("psalms 102 1", "fertilizer", t);
+            setBibleVerse("psalms 102 1", "fertilizer", points);
         }
         else if (name == "Psalms 102 2") {
-            setBibleVerse("psalms 102 2", "water", t);
+            setBibleVerse("psalms 102 2", "water", points);
         }
         else if (name == "Psalms 103 1") {
-            setBibleVerse("psalms 103 1", "fertilizer", t);
+            setBibleVerse("psalms 103 1", "fertilizer", points);
         }
         else if (name == "Psalms 103 2") {
-            setBibleVerse("psalms 103 2", "water", t);
+            setBibleVerse("psalms 103 2", "water", points);
         }
         else if (name == "Psalms 103 3") {
-            setBibleVerse("psalms 103 3", "fertilizer", t);
+            setBibleVerse("psalms 103 3", "fertilizer", points);
         }
         else if (name == "Psalms 103 4") {
-            setBibleVerse("psalms 103 4", "water", t);
+            setBibleVerse("psalms 103 4", "water", points);
         }
         else if (name == "Psalms 103 5") {
-            setBibleVerse("psalms 103 5", "fertilizer", t);
+            setBibleVerse("psalms 103 5", "fertilizer", points);
         }
         else if (name == "Psalms 90 14") {
-            setBibleVerse("psalms 90 14", "water", t);
+            setBibleVerse("psalms 90 14", "water", points);
         }
         OnButtonClosePanel();
     }
