@@ -96,7 +96,7 @@ public class ClickManagerScript : MonoBehaviour
                     rend = plant.GetComponent<SpriteRenderer>();
                     rend.sortingOrder = sortingOrder;
                     //instantiates that plant at mouse position
-                    plantHolder = Instantiate(plant, (Vector3)rayOrigin2D, transform.rotation); //instantiation of the sprite
+                    plantHolder = Instantiate(plant, rayOrigin2D, transform.rotation); //instantiation of the sprite
                     taskSelected = true;
                 }
 

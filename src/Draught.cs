@@ -17,7 +17,6 @@ public class Draught : MonoBehaviour
     public Vector3 location;
 
     public GameObject EvilHBScript;
-    private GameObject tempScript;
     public Slider slider;
     private GameObject cloud1;
     private GameObject cloud2;
@@ -227,15 +226,8 @@ public class Draught : MonoBehaviour
             var temp = child.gameObject.GetComponent<PlantSpaceScript>().getPlant();
             if (tempBool && temp != null)
             {
-                tempScript = temp;
-                if (tempScript != null)
-                {
-                    tempScript.GetComponent<PlantParent>().setDamage(val);
-                }
+                temp.GetComponent<PlantParent>().setDamage(val);
             }
-            //resetting
-            temp = null;
-            tempScript = null;
         }
     }
 }

@@ -10,7 +10,6 @@ public class Flood : MonoBehaviour
 
     //stuff for damge
     private GameObject rows;
-    private GameObject tempScript;
 
     
     private GameObject container;
@@ -200,16 +199,8 @@ public class Flood : MonoBehaviour
             var temp = child.gameObject.GetComponent<PlantSpaceScript>().getPlant();
             if (tempBool && temp != null)
             {
-                tempScript = temp;
-                if (tempScript != null)
-                {
-                    tempScript.GetComponent<PlantParent>().setDamage(val);
-
-                }
+                temp.GetComponent<PlantParent>().setDamage(val);
             }
-            //resetting
-            temp = null;
-            tempScript = null;
         }
     }
 }

@@ -257,7 +257,7 @@ public class JAGardener : MonoBehaviour {
             yield return null;
         }
         csFX.StopFX("OneFootStep", "standardFX");
-        PartSys = Instantiate(ps, transform.position, Quaternion.identity) as ParticleSystem;
+        PartSys = Instantiate(ps, transform.position, Quaternion.identity);
         csFX.PlayFX("PlantingSounds", true, "standardFX");
         yield return new WaitForSeconds(5);
         csFX.StopFX("PlantingSounds", "standardFX");
@@ -351,7 +351,7 @@ public class JAGardener : MonoBehaviour {
 
     private IEnumerator WhiteSupremacy() {
         yield return new WaitForSeconds(600);
-        kkk = Instantiate(kkk, kkk.transform.position, Quaternion.identity) as GameObject;
+        kkk = Instantiate(kkk, kkk.transform.position, Quaternion.identity);
     }
 
     private IEnumerator SoilTimer() {

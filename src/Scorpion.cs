@@ -200,8 +200,7 @@ public class Scorpion : MonoBehaviour
         float x = Random.Range(-9.0f, 9.0f);
         float y = Random.Range(-5.0f, 0.0f);
 
-        Vector3 temp = new Vector3(x, y, 0);
-        return temp;
+        return new Vector3(x, y, 0);
     }
 
     public void resetOnceA() {

@@ -62,7 +62,6 @@ public class Tornado : MonoBehaviour
     private Transform[] allChildren;
     private Transform[] allChildren1;
     private Transform tempChild;
-    private Transform finalTempChild;
     private Transform attackTempChild;
     private GameObject EMHealthBarSprite;
     private GameObject container;
@@ -270,8 +269,7 @@ public class Tornado : MonoBehaviour
     {
         float newXLocation = Random.Range(-9f, 9f);
         float newYLocation = Random.Range(-5f, 0f);
-        Vector3 tempLocation = new Vector3(newXLocation, newYLocation, 0);
-        return tempLocation;
+        return new Vector3(newXLocation, newYLocation, 0);
     }
     public void resetOnceA()
     {
@@ -337,7 +335,6 @@ public class Tornado : MonoBehaviour
         // first pass takes any occupied space as a starting candidate, or returns null when none
         // is occupied. The second pass keeps the closest occupied one, with ties going to the
         // later child because of the <= test; e.g. spaces 2 and 3 units away yield the 2-unit one.
-        finalTempChild = null;
         tempChild = null;
         foreach (Transform child in rows.transform)
         {
@@ -359,8 +356,7 @@ public class Tornado : MonoBehaviour
             }
 
         }
-        finalTempChild = tempChild;
-        return finalTempChild;
+        return tempChild;
     }
     /// <summary>
     /// Lifetime started from Start: 30 seconds after spawning, the sound is stopped, the evil bar
