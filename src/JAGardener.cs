@@ -324,17 +324,17 @@ public class JAGardener : MonoBehaviour {
                     if (pp != null)
                     {
                         int temp = cms.getPoints();
-                        if (pp.getHealth() < 100 && waterdropIcon.activeSelf && pp.returnWater())
+                        if (pp.getHealth() < pp.maxHealth && waterdropIcon.activeSelf && pp.returnWater())
                         {
-                            pp.setHealth(100);
+                            pp.setHealth(pp.maxHealth);
                             pp.setOnce(true);
                             temp += 50;
                             cms.setPoints(temp);
                         }
 
-                        if (pp.getHealth() < 100 && fertilizerIcon.activeSelf && pp.returnSoil())
+                        if (pp.getHealth() < pp.maxHealth && fertilizerIcon.activeSelf && pp.returnSoil())
                         {
-                            pp.setHealth(100);
+                            pp.setHealth(pp.maxHealth);
                             pp.setOnce(true);
                             temp += 50;
                             cms.setPoints(temp);

@@ -102,7 +102,7 @@ public class PlantParent : MonoBehaviour
             //60% chance water is needed
             if (Random.Range(0f, 100f) <= 60)
             {
-                if (currentHealth < 100)
+                if (currentHealth < maxHealth)
                 {
                     water.SetActive(true);
                     fertilizer.SetActive(false);
@@ -113,7 +113,7 @@ public class PlantParent : MonoBehaviour
             //40% chance fertilizer is needed
             else
             {
-                if(currentHealth < 100)
+                if(currentHealth < maxHealth)
                 {
                     water.SetActive(false);
                     fertilizer.SetActive(true);
