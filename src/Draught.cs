@@ -222,11 +222,11 @@ public class Draught : MonoBehaviour
     {
         foreach (Transform child in rows.transform)
         {
-            var tempBool = child.gameObject.GetComponent<PlantSpaceScript>().getOccupied();
-            var temp = child.gameObject.GetComponent<PlantSpaceScript>().getPlant();
-            if (tempBool && temp != null)
+            var occupied = child.gameObject.GetComponent<PlantSpaceScript>().getOccupied();
+            var plant = child.gameObject.GetComponent<PlantSpaceScript>().getPlant();
+            if (occupied && plant != null)
             {
-                temp.GetComponent<PlantParent>().setDamage(val);
+                plant.GetComponent<PlantParent>().setDamage(val);
             }
         }
     }

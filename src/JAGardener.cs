@@ -323,21 +323,21 @@ public class JAGardener : MonoBehaviour {
                     PlantParent pp = plant.GetComponent<PlantParent>();
                     if (pp != null)
                     {
-                        int temp = cms.getPoints();
+                        int points = cms.getPoints();
                         if (pp.getHealth() < pp.maxHealth && waterdropIcon.activeSelf && pp.returnWater())
                         {
                             pp.setHealth(pp.maxHealth);
                             pp.setOnce(true);
-                            temp += 50;
-                            cms.setPoints(temp);
+                            points += 50;
+                            cms.setPoints(points);
                         }
 
                         if (pp.getHealth() < pp.maxHealth && fertilizerIcon.activeSelf && pp.returnSoil())
                         {
                             pp.setHealth(pp.maxHealth);
                             pp.setOnce(true);
-                            temp += 50;
-                            cms.setPoints(temp);
+                            points += 50;
+                            cms.setPoints(points);
                         }
                     }
                 }
